@@ -1,0 +1,44 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BMS_Monitor_MELVITRA.UserControls
+{
+    /// <summary>
+    /// Alarm.xaml 的交互逻辑
+    /// </summary>
+    public partial class Alarm : UserControl
+    {
+        /// <summary>
+        /// Registered with type string, but the CLR wrapper reads and writes a Brush, so the cast
+        /// in the getter and the value in the setter must agree with the registered type.
+        /// </summary>
+        public static readonly DependencyProperty AlarmColorProperty = DependencyProperty.Register("AlarmColor", typeof(string), typeof(Alarm), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public System.Windows.Media.Brush AlarmColor
+        {
+            get { return (System.Windows.Media.Brush)this.GetValue(AlarmColorProperty); }
+            set { this.SetValue(AlarmColorProperty, value); }
+        }
+
+        /// <summary>
+        /// Binds two-way by default, so a binding without a mode can write back to its source.
+        /// </summary>
+        public static readonly DependencyProperty Alarm_NameProperty = DependencyProperty.Register("Alarm_Name", typeof(string), typeof(Alarm), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        #region Alarm_Name Property
+
+        public string Alarm_Name
+        {
+            get { return (string)this.GetValue(Alarm_NameProperty); }
+            set { this.SetValue(Alarm_NameProperty, value); }
+        }
+
+        #endregion
+
+        public Alarm()
+        {
+            InitializeComponent();
+        }
+
+    }
+}
