@@ -219,6 +219,26 @@ namespace BMS_Monitor_MELVITRA
             return Send(id, false, data, offset, len);
         }
 
+        /// <summary>
+        /// 发送CAN数据: data[offset..offset+len) as one frame, each byte XOR 'N' when encrypt is
+        /// set (the inverse of GetData's decrypt).
+        /// </summary>
+        /// <returns>whether the driver took the frame</returns>
+        public unsafe bool Send(uint id, bool encrypt, byte[] data, int offset, int len)
+        {
+            CheckCANInd(_canInd);
+            CANInfo info = _canList[_canInd];
+            lock (info.SyncObj)
+            {
+                info.SendObj.ID = id;
+                info.SendObj.DataLen = (byte)len;
+                for (int i = 0; i < len; ++i)
+                    info.SendObj.Data[i] = encrypt ? (byte)(data[offset + i] ^ 'N') : data[offset + i];
+                LogCANObj(true, ref info.SendObj);
+                return 0 != USB_CAN.VCI_Transmit(_deviceType, _deviceInd, _canInd, ref info.SendObj, 1);
+            }
+        }
+
         public List<VCI_CAN_OBJ> Recv()
         {
             return Recv(0);
@@ -245,11 +265,7 @@ namespace BMS_Monitor_MELVITRA
                         VCI_CAN_OBJ recvObj = (VCI_CAN_OBJ)Marshal.PtrToStructure(
                             info.RecvBuf + i * Marshal.SizeOf(typeof(VCI_CAN_OBJ)),
                             typeof(VCI_CAN_OBJ));
-                        if (recvObj.ID == 0x6FF)
-                        {
-                            rtn.Add(recvObj);
-                        }
-
+                        rtn.Add(recvObj);
                     }
 
                 }
@@ -312,7 +328,7 @@ namespace BMS_Monitor_MELVITRA
             throw new Exception(err);
         }
 
-        public static void LogCANObj(bool send, ref VCI_CAN_OBJ obj)
+        public static unsafe void LogCANObj(bool send, ref VCI_CAN_OBJ obj)
         {
 #if DEBUG
             string format, prefix;
@@ -354,7 +370,7 @@ namespace BMS_Monitor_MELVITRA
                 len = 8;
             byte[] data = new byte[len];
 
-            fixed (byte* pData = &(obj.Data.FixedElementField))
+            fixed (byte* pData = obj.Data)
             {
                 if (decrypt)
                 {
@@ -445,6 +461,11 @@ namespace BMS_Monitor_MELVITRA
                     return "";
             }
 
+            public void Dispose()
+            {
+                Marshal.FreeHGlobal(RecvBuf);
+                RecvBuf = IntPtr.Zero;
+            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using BMS_Monitor_MELVITRA.Code;
 using BMS_Monitor_MELVITRA.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -7,8 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using BMS_Monitor_MELVITRA.Models;
-using BMS_Monitor_MELVITRA.Common;
-using BMS_Monitor_MELVITRA.Code.CommomProperty;
 using System.Diagnostics;
 using System.Threading;
 
@@ -221,6 +218,29 @@ namespace BMS_Monitor_MELVITRA.Class
         public void StopAnalysisCanData()
         {
 
+        }
+
+        /// <summary>
+        /// 接收数据: turns the frames the adapter holds into CAN_Structs and queues them for
+        /// AnalysisCanData.
+        /// </summary>
+        public void CanGetData()
+        {
+            foreach (VCI_CAN_OBJ frame in mainWindowViewModel.UsbCanDev.Recv())
+            {
+                VCI_CAN_OBJ obj = frame;
+                CAN_Struct can = new CAN_Struct
+                {
+                    CAN_Id = obj.ID,
+                    CAN_DLC = obj.DataLen,
+                    CAN_IDE = obj.ExternFlag
+                };
+                Array.Copy(UsbCan.GetData(ref obj, false), can.CAN_Data, can.CAN_Data.Length);
+                lock (CanRxMsg)
+                {
+                    CanRxMsg.Enqueue(can);
+                }
+            }
         }
 
         public void AnalysisCanData()

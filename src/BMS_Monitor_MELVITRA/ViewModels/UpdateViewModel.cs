@@ -79,14 +79,10 @@ namespace BMS_Monitor_MELVITRA.ViewModels
 
         private bool _UpdateBtnIsEnable = true;
 
-        /// <summary>
-        /// The setter raises no PropertyChanged, so a binding does not see changes made during an
-        /// update.
-        /// </summary>
         public bool UpdateBtnIsEnable
         {
             get { return _UpdateBtnIsEnable; }
-            set { _UpdateBtnIsEnable = value; }
+            set { SetProperty(ref _UpdateBtnIsEnable, value); }
         }
 
 

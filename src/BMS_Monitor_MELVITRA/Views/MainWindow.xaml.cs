@@ -1,4 +1,3 @@
-using BMS_Monitor_MELVITRA.Helper;
 using BMS_Monitor_MELVITRA.ViewModels;
 using BMS_Monitor_MELVITRA.Views;
 using System.Windows;
