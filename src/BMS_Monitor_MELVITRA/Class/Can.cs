@@ -8,7 +8,7 @@ namespace BMS_Monitor_MELVITRA.Class
 
         /// <summary>
         /// A 7-byte payload gets a checksum in byte 7: the low byte of the sum of the seven bytes.
-        /// For example 4E+56+7C = 0x150, so byte 7 holds 0x50. An 8-byte payload is copied
+        /// For example 4E+56+7C = 0x120, so byte 7 holds 0x20. An 8-byte payload is copied
         /// unchanged; any other length leaves the data all zero.
         /// </summary>
         public static CAN_Struct CanSendData(uint ID, byte[] bytes)
