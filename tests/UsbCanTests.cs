@@ -1,4 +1,3 @@
-using BMS_Monitor_MELVITRA;
 using Xunit;
 
 namespace BMS_Monitor_MELVITRA.Tests

@@ -139,20 +139,19 @@ namespace BMS_Monitor_MELVITRA.ViewModels
         {
             if (obj.CanSetData == null)
                 return;
-            byte[] data = (byte[])obj.CanSetData.CAN_Data.Clone();
+            byte[] data;
             if (obj.CanSetId == TimeId)
             {
                 DateTime now = DateTime.Now;
                 data = new byte[] { (byte)(now.Year - 2000), (byte)now.Month, (byte)now.Day, (byte)now.Hour, (byte)now.Minute, (byte)now.Second, 0x00, 0x00 };
             }
-            else if (ushort.TryParse(text, out ushort value))
-            {
-                data[3] = (byte)value;
-                data[4] = (byte)(value >> 8);
-            }
             else
             {
-                return;
+                if (!ushort.TryParse(text, out ushort value))
+                    return;
+                data = (byte[])obj.CanSetData.CAN_Data.Clone();
+                data[3] = (byte)value;
+                data[4] = (byte)(value >> 8);
             }
             mainWindowViewModel.UsbCanDev.Send((uint)obj.CanSetId, data);
         }
