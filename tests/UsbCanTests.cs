@@ -8,9 +8,9 @@ namespace BMS_Monitor_MELVITRA.Tests
     /// </summary>
     public class UsbCanTests
     {
-        private static UsbCan Connect()
+        private static UsbCan Connect(uint canInd = 0)
         {
-            var dev = new UsbCan(4, 0, 0);
+            var dev = new UsbCan(4, 0, canInd);
             dev.Open();
             dev.SetBaudRate("250K");
             dev.StartCAN();
@@ -29,6 +29,17 @@ namespace BMS_Monitor_MELVITRA.Tests
             Assert.Equal(0x707u, frame.ID);
             Assert.Equal(data, UsbCan.GetData(ref frame, false));
             dev.Close();
+        }
+
+        [Fact]
+        public void TheChosenChannelCarriesTheFramesAndNotTheOther()
+        {
+            var dev = Connect(1);
+
+            Assert.True(dev.Send(0x707, new byte[] { 1, 2 }));
+
+            Assert.Empty(new UsbCan(4, 0, 0).Recv(0));
+            Assert.Equal(0x707u, Assert.Single(dev.Recv(0)).ID);
         }
 
         [Fact]
