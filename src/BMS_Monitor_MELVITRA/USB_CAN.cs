@@ -214,12 +214,12 @@ namespace BMS_Monitor_MELVITRA
             0x060007,// 500 Kbps
             0x1C0008,// 250 Kbps
             0x1C0011,// 125 Kbps
-            0x060004,// 100 Kbps
-            0x160023,// 50 Kbps
-            0x1C002C,// 20 Kbps
-            0x1600B3,// 10 Kbps
-            0x1C00E0,// 5 Kbps
-            0x1C01C1 // 1 Kbps
+            0x160023,// 100 Kbps
+            0x1C002C,// 50 Kbps
+            0x1600B3,// 20 Kbps
+            0x1C00E0,// 10 Kbps
+            0x1C01C1,// 5 Kbps
+            0x060004 // 800 Kbps
         };
         #endregion
 

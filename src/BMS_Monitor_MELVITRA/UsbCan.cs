@@ -259,7 +259,7 @@ namespace BMS_Monitor_MELVITRA
                 if (nRecvNum > 0)
                 {
                     //接收数据 
-                    int nRecvCnt = (int)USB_CAN.VCI_Receive(_deviceType, _deviceInd, _canInd, info.RecvBuf, (uint)info.RecvBufLen, 0);
+                    int nRecvCnt = (int)USB_CAN.VCI_Receive(_deviceType, _deviceInd, _canInd, info.RecvBuf, (uint)info.RecvBufLen, timeout);
                     for (int i = 0; i < nRecvCnt; i++)
                     {
                         VCI_CAN_OBJ recvObj = (VCI_CAN_OBJ)Marshal.PtrToStructure(

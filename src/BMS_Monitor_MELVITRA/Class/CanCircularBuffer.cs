@@ -42,7 +42,8 @@ namespace BMS_Monitor_MELVITRA.Class
         public void WriteLog(string log, int index)
         {
             // 构建文件路径
-            string exePath = $@"{AppDomain.CurrentDomain.SetupInformation.ApplicationBase}" + "\\record\\" + $"{DateTime.Now.Date.ToString("yyyy-MM-dd")}" + "\\" + $"{DateTime.Now.Hour}";
+            DateTime now = DateTime.Now;
+            string exePath = $@"{AppDomain.CurrentDomain.SetupInformation.ApplicationBase}" + "\\record\\" + $"{now.Date.ToString("yyyy-MM-dd")}" + "\\" + $"{now.Hour}";
             // 如果文件夹不存在，则创建文件夹
             if (!Directory.Exists(exePath))
             {
@@ -113,6 +114,9 @@ namespace BMS_Monitor_MELVITRA.Class
                         // The tick length sets the timeout scale. Twenty ticks at 200 ms make
                         // about 4 s.
                         Thread.Sleep(200);
+                        // Under the lock the decode task holds for each frame, so a refill is not
+                        // lost to the countdown and no panel is cleared mid-frame.
+                        lock (CanRxMsg)
                         if (!mainWindowViewModel.IsUpdate)
                         {/* BMU 板端检测 */
                             for (int i = 0; i < mainWindowViewModel.BmsDataShowPanleList.Count; i++)
@@ -469,9 +473,9 @@ namespace BMS_Monitor_MELVITRA.Class
                     else
                     {
                         // An even sub-index n shares its base with n-1, since (n-1-n/2)*7 gives 0
-                        // for n=2 and 49 for n=16. The fourth cell is written only once the odd
-                        // frame has parked a non-zero low byte.
-                        if ((InterValue.CAN_Data[0] > 0) && (mainWindowViewModel.BmsDataShowPanleList[Convert.ToInt16(InterValue.CAN_Id - 1537)].CellTemp[InterValue.CAN_Data[0] - 1] != 0))
+                        // for n=2 and 49 for n=16. The fourth cell joins the low byte the odd
+                        // frame has parked, zero included.
+                        if (InterValue.CAN_Data[0] > 0)
                         {
                             // This joins the high byte from this frame with the parked low byte.
                             // High 0x0C with low 0xE4 gives 3300.

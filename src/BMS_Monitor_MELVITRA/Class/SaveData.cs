@@ -17,16 +17,16 @@ namespace BMS_Monitor_MELVITRA.Class
         {
             // The doubled slash is accepted as a single separator by the file system.
             string dir = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "record//";
-            // DateTime.Now is read again further down, so a call near midnight can put a file from
-            // one day into the previous day's folder.
-            dir = dir + DateTime.Now.ToString("yyyy-MM-dd");
+            // Read once, so a call near midnight names the folder and the file after the same day.
+            string day = DateTime.Now.ToString("yyyy-MM-dd");
+            dir = dir + day;
             if (!Directory.Exists(dir))
             {
                 Directory.CreateDirectory(dir);
             }
             // The bool prints as True or False, so a day yields at most two files, such as
             // "2024-05-01 True.csv" and "2024-05-01 False.csv".
-            dir = dir + $"\\{DateTime.Now.ToString("yyyy-MM-dd")} {status}.csv";
+            dir = dir + $"\\{day} {status}.csv";
             if (!File.Exists(dir))
             {
                 WriteLog(dir, title);
@@ -57,9 +57,9 @@ namespace BMS_Monitor_MELVITRA.Class
             }
             catch (Exception ex)
             {
-                // Errors are only written to the console, so a failed write is not reported to the
-                // caller.
+                // Errors are written to the console and passed on, so Save reports a lost row.
                 Console.WriteLine("Error writing to file: " + ex.Message);
+                throw;
             }
         }
     }

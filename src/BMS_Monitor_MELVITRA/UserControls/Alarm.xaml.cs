@@ -9,10 +9,9 @@ namespace BMS_Monitor_MELVITRA.UserControls
     public partial class Alarm : UserControl
     {
         /// <summary>
-        /// Registered with type string, but the CLR wrapper reads and writes a Brush, so the cast
-        /// in the getter and the value in the setter must agree with the registered type.
+        /// Registered with type Brush, the type the CLR wrapper reads and writes; unset, it is null.
         /// </summary>
-        public static readonly DependencyProperty AlarmColorProperty = DependencyProperty.Register("AlarmColor", typeof(string), typeof(Alarm), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty AlarmColorProperty = DependencyProperty.Register("AlarmColor", typeof(System.Windows.Media.Brush), typeof(Alarm), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public System.Windows.Media.Brush AlarmColor
         {

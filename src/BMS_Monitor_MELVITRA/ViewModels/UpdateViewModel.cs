@@ -152,12 +152,14 @@ namespace BMS_Monitor_MELVITRA.ViewModels
         /// </summary>
         public async void Update()
         {
+            // Disabled on the clicking thread, before the worker starts, so a second click cannot
+            // start a second transfer.
+            UpdateBtnIsEnable = false;
             await Task.Run(() =>
             {
                 // Set before any sending and cleared in finally, so the flag is reset on every
                 // exit path, including the early returns.
                 mainWindowViewModel.IsUpdate = true;
-                UpdateBtnIsEnable = false;
                 ProgressBarValue = 0;
                 byte index;
 
@@ -192,6 +194,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
                             timeout_count++;
                             if (timeout_count > 500)
                             {
+                                UpdateStr = "Update";
                                 MessageBox.Show("No response, check connection please.", "Alert");
                                 return;
                             }
@@ -249,13 +252,14 @@ namespace BMS_Monitor_MELVITRA.ViewModels
                     UpdateStr = "Update Finished";
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    UpdateStr = "Update";
+                    MessageBox.Show(ex.Message, "Alert");
                 }
                 finally
                 {
                     UpdateBtnIsEnable = true;
-                    UpdateStr = "Update";
                     mainWindowViewModel.IsUpdate = false;
                 }
 
