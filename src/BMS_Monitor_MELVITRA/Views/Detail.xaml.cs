@@ -3,10 +3,6 @@ using System.Windows;
 
 namespace BMS_Monitor_MELVITRA.Views
 {
-    public interface IHandleClosing
-    {
-        void OnClosing(CancelEventArgs e);
-    }
     /// <summary>
     /// Interaction logic for Detail.xaml
     /// </summary>
