@@ -394,10 +394,9 @@ namespace BMS_Monitor_MELVITRA.Class
 
         public string GetBattery_Id(CAN_Struct InterValue)
         {
-            string tempdata;
             // Bytes 1 and 2 are printed as four decimal digits, one per nibble. For example, 0x23
             // 0x41 gives "2341".
-            tempdata = (InterValue.CAN_Data[1] / 16).ToString() + (InterValue.CAN_Data[1] % 16).ToString();
+            string tempdata = (InterValue.CAN_Data[1] / 16).ToString() + (InterValue.CAN_Data[1] % 16).ToString();
             tempdata = tempdata + (InterValue.CAN_Data[2] / 16).ToString() + (InterValue.CAN_Data[2] % 16).ToString();
             byte[] temp = new byte[2];
             temp[0] = InterValue.CAN_Data[4];
@@ -501,8 +500,7 @@ namespace BMS_Monitor_MELVITRA.Class
         /// <param name="InterValue"></param>
         public void Process_DetailDataLight(CAN_Struct InterValue)//处理detail信息回复
         {
-            int index = 0;
-            index = (int)(InterValue.CAN_Id - 1057);
+            int index = (int)(InterValue.CAN_Id - 1057);
             // The same 20-tick refresh applies to light panels. Ids 1057 to 1071 map to indexes 0
             // to 14.
             if (mainWindowViewModel.LightDataShowPanleList[index].LightTimeoutNum < 20)
@@ -510,9 +508,9 @@ namespace BMS_Monitor_MELVITRA.Class
                 mainWindowViewModel.LightDataShowPanleList[index].LightTimeoutNum = 20;
                 Debug.WriteLine($"索引 {index}");
             }
-            mainWindowViewModel.LightDataShowPanleList[Convert.ToInt16(index)].Light_SOC = $"{InterValue.CAN_Data[3]}";
+            mainWindowViewModel.LightDataShowPanleList[index].Light_SOC = $"{InterValue.CAN_Data[3]}";
             // Bytes 4 to 7 form a big-endian 32-bit alarm word.
-            mainWindowViewModel.LightDataShowPanleList[Convert.ToInt16(index)].Light_Alarm = (InterValue.CAN_Data[4]<<24)|(InterValue.CAN_Data[5]<<16)|(InterValue.CAN_Data[6]<<8)|InterValue.CAN_Data[7] ;
+            mainWindowViewModel.LightDataShowPanleList[index].Light_Alarm = (InterValue.CAN_Data[4]<<24)|(InterValue.CAN_Data[5]<<16)|(InterValue.CAN_Data[6]<<8)|InterValue.CAN_Data[7] ;
         }
         #endregion
 
@@ -523,9 +521,8 @@ namespace BMS_Monitor_MELVITRA.Class
         /// <param name="InterValue"></param>
         public void Process_Test(CAN_Struct InterValue)//处理detail信息回复
         {
-            int index = 0;
             // The test/summary ids 257 to 296 map to panels 0 to 39.
-            index = (int)(InterValue.CAN_Id - 257);
+            int index = (int)(InterValue.CAN_Id - 257);
             // Any frame for a pack refills its timeout to 20. The timeout task takes one off every
             // 200 ms, so a pack is dropped about 4 s after its last frame.
             if (mainWindowViewModel.BmsDataShowPanleList[index].TimeoutNum < 20)

@@ -133,8 +133,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
             var timerEnd = DateTime.Now.AddMilliseconds(timeout);
             while (DateTime.Now < timerEnd)
             {
-                List<VCI_CAN_OBJ> msgs = null;
-                msgs = mainWindowViewModel.UsbCanDev.Recv(0);
+                List<VCI_CAN_OBJ> msgs = mainWindowViewModel.UsbCanDev.Recv(0);
                 for (int i = 0; i < msgs.Count; ++i)
                 {
                     if (msgs[i].ID == 0x707)
@@ -161,9 +160,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
                 // exit path, including the early returns.
                 mainWindowViewModel.IsUpdate = true;
                 ProgressBarValue = 0;
-                byte index;
-
-                index = GetSelectedDevice();
+                byte index = GetSelectedDevice();
 
                 try
                 {
@@ -184,8 +181,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
                         // attempt.
                         System.GC.Collect();
                         mainWindowViewModel.UsbCanDev.Send(2047, cmd_buf);
-                        bool retVal = IsRespond(100);
-                        if (retVal)
+                        if (IsRespond(100))
                         {
                             break;
                         }
@@ -207,8 +203,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
                     mainWindowViewModel.UsbCanDev.Send(2047, new byte[] { (byte)'N', (byte)'O', (byte)'V', (byte)'A', (byte)'F', (byte)'S', (byte)(block_count >> 8), (byte)block_count });
 
                     UpdateStr = "Read 'file size'";
-                    bool respVal = IsRespond(5000);
-                    if (!respVal)
+                    if (!IsRespond(5000))
                     {
                         UpdateStr = "Update";
                         MessageBox.Show("Failed to read 'file size',Please power to the BMS again manually.", "Alert");
@@ -224,8 +219,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
                     {
                         int send_len = Math.Min((filebuf.Length - send_index), 8);
                         mainWindowViewModel.UsbCanDev.Send(2047, filebuf, send_index, send_len);
-                        bool respVal1500 = IsRespond(1500);
-                        if (!respVal1500)
+                        if (!IsRespond(1500))
                         {
                             UpdateStr = "Update";
                             MessageBox.Show("Failed to download file!,Please power on the BMS again manually", "Alert");
@@ -273,8 +267,7 @@ namespace BMS_Monitor_MELVITRA.ViewModels
         /// </summary>
         private byte GetSelectedDevice()
         {
-           string SelectstrName = BmsIndexList[BmsIndex];
-            switch (SelectstrName)
+            switch (BmsIndexList[BmsIndex])
             {
                 case "BMU":
                     return 0;
