@@ -157,7 +157,7 @@ namespace BMS_Monitor_MELVITRA
                 Close();
             }
 
-            if (0 == USB_CAN.VCI_OpenDevice(_deviceType, _deviceInd, 0))
+            if (STATUS_ERR == USB_CAN.VCI_OpenDevice(_deviceType, _deviceInd, 0))
             {
                 ReportError("打开设备失败,请检查设备类型和设备索引号是否正确", 0);
             }
@@ -173,7 +173,7 @@ namespace BMS_Monitor_MELVITRA
                 return;
 
             _isOpened = false;
-            if (0 == USB_CAN.VCI_CloseDevice(_deviceType, _deviceInd))
+            if (STATUS_ERR == USB_CAN.VCI_CloseDevice(_deviceType, _deviceInd))
             {
                 ReportError("关闭设备失败", 0);
             }
@@ -183,12 +183,12 @@ namespace BMS_Monitor_MELVITRA
         {
             CheckCANInd(_canInd);
             VCI_INIT_CONFIG cfg = _canList[_canInd].Config;
-            if (0 == USB_CAN.VCI_InitCAN(_deviceType, _deviceInd, _canInd, ref cfg))
+            if (STATUS_ERR == USB_CAN.VCI_InitCAN(_deviceType, _deviceInd, _canInd, ref cfg))
             {
                 ReportError(string.Format("初始化CAN '{0}' 失败", _canInd), _canInd);
             }
 
-            if (0 == USB_CAN.VCI_StartCAN(_deviceType, _deviceInd, _canInd))
+            if (STATUS_ERR == USB_CAN.VCI_StartCAN(_deviceType, _deviceInd, _canInd))
             {
                 ReportError(string.Format("启动CAN '{0}' 失败", _canInd), _canInd);
             }
@@ -197,7 +197,7 @@ namespace BMS_Monitor_MELVITRA
         public void ResetCAN()
         {
             CheckCANInd(_canInd);
-            if (0 == USB_CAN.VCI_ResetCAN(_deviceType, _deviceInd, _canInd))
+            if (STATUS_ERR == USB_CAN.VCI_ResetCAN(_deviceType, _deviceInd, _canInd))
             {
                 ReportError(string.Format("复原CAN '{0}' 失败", _canInd), _canInd);
             }
@@ -277,7 +277,7 @@ namespace BMS_Monitor_MELVITRA
         public unsafe void SetReference(uint refType, byte* pData)
         {
             CheckCANInd(_canInd);
-            if (0 == USB_CAN.VCI_SetReference(_deviceType, _deviceInd, _canInd, refType, pData))
+            if (STATUS_ERR == USB_CAN.VCI_SetReference(_deviceType, _deviceInd, _canInd, refType, pData))
             {
                 ReportError(string.Format("设置CAN '{0}' 属性失败", _canInd), _canInd);
             }
